@@ -36,8 +36,7 @@ public class updateTimer : MonoBehaviour {
 
 		ll = gameObject.GetComponent<loadLevels>();
 
-		// In any other scene worldIndex stays 0 and hasAR stays false, so the new-weapon branch
-		// below is taken there too.
+		worldIndex = -1; // no world's new weapon in other scenes
 		if(Application.loadedLevel == 8) { //ar2
 			worldIndex = 0;
 			if(PlayerPrefs.GetInt("hasAR") == 1) {
