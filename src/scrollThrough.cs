@@ -106,9 +106,12 @@ public class scrollThrough : MonoBehaviour {
 
     /// <summary>
     /// Slides the current panel and panel p1 one screen width left, then makes the next index
-    /// current; p1 is expected to be curPannel + 1.
+    /// current; p1 is expected to be curPannel + 1. A press while the panels are still sliding
+    /// is ignored.
     /// </summary>
     public void movePanelsLeft(int p1) {
+        if(isMoving)
+            return;
         isMoving = true;
         timeStartedLerping = Time.time;
         startPos1 = levelPanels[curPannel].transform.position;
@@ -125,6 +128,8 @@ public class scrollThrough : MonoBehaviour {
     /// becomes current.
     /// </summary>
     public void movePanelsRight(int p1) {
+        if(isMoving)
+            return;
         isMoving = true;
         timeStartedLerping = Time.time;
         startPos1 = levelPanels[curPannel].transform.position;

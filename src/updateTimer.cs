@@ -94,6 +94,7 @@ public class updateTimer : MonoBehaviour {
 		GameObject panel = GameObject.Find("NewWeapon");
 		panel.SetActive(false);
 		completeScreen.SetActive(true);
+		turnOnTimer = true;
 	}
 
 	public void showAD() {

@@ -96,6 +96,11 @@ public class JobTests {
 		complete.CompleteGame();
 		Assert.Null(GameObject.Find("NewWeapon"));
 		Assert.NotNull(GameObject.Find("CompleteScreen"));
+		Engine.Step(0.5f);
+		Assert.Equal("1", complete.timer.text);
+		Engine.Step(1.5f);
+		Engine.Step(0.125f);
+		Assert.Equal(9, Application.loadedLevel);
 
 		Scenes.LevelComplete(8, 9);
 		Engine.Step(0.25f);
