@@ -105,21 +105,21 @@ public class scrollThrough : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Slides the current panel and panel p1 one screen width left, then makes the next index
-    /// current; p1 is expected to be curPannel + 1. A press while the panels are still sliding
-    /// is ignored.
+    /// Slides the current panel and incomingPanel one screen width left, then makes the next index
+    /// current; incomingPanel is expected to be curPannel + 1. A press while the panels are still
+    /// sliding is ignored.
     /// </summary>
-    public void movePanelsLeft(int p1) {
+    public void movePanelsLeft(int incomingPanel) {
         if(isMoving)
             return;
         isMoving = true;
         timeStartedLerping = Time.time;
         startPos1 = levelPanels[curPannel].transform.position;
-        startPos2 = levelPanels[p1].transform.position;
+        startPos2 = levelPanels[incomingPanel].transform.position;
         panel1 = curPannel;
-        panel2 = p1;
+        panel2 = incomingPanel;
         endPos1 = new Vector3(levelPanels[curPannel].transform.position.x - Screen.width,levelPanels[curPannel].transform.position.y,0);
-        endPos2 = new Vector3(levelPanels[p1].transform.position.x - Screen.width,levelPanels[p1].transform.position.y,0);
+        endPos2 = new Vector3(levelPanels[incomingPanel].transform.position.x - Screen.width,levelPanels[incomingPanel].transform.position.y,0);
         curPannel++;
     }
 
@@ -127,17 +127,17 @@ public class scrollThrough : MonoBehaviour {
     /// Mirror of movePanelsLeft: both panels shift one screen width right and the previous index
     /// becomes current.
     /// </summary>
-    public void movePanelsRight(int p1) {
+    public void movePanelsRight(int incomingPanel) {
         if(isMoving)
             return;
         isMoving = true;
         timeStartedLerping = Time.time;
         startPos1 = levelPanels[curPannel].transform.position;
-        startPos2 = levelPanels[p1].transform.position;
+        startPos2 = levelPanels[incomingPanel].transform.position;
         panel1 = curPannel;
-        panel2 = p1;
+        panel2 = incomingPanel;
         endPos1 = new Vector3(levelPanels[curPannel].transform.position.x + Screen.width,levelPanels[curPannel].transform.position.y,0);
-        endPos2 = new Vector3(levelPanels[p1].transform.position.x + Screen.width,levelPanels[p1].transform.position.y,0);
+        endPos2 = new Vector3(levelPanels[incomingPanel].transform.position.x + Screen.width,levelPanels[incomingPanel].transform.position.y,0);
         curPannel--;
     }
 }
